@@ -9,7 +9,7 @@ public class MXA_GeneratedStage : MonoBehaviour {
     /// </summary>
     public GameObject startHolder;
     public GameObject finishStage;
-    public Checkpoint[] checkPoints;
+    public CheckPointTrigger[] checkPoints;
     public CurvySpline[] splinePaths;
 
     private MeshRenderer[] meshes;

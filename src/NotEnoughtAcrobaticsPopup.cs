@@ -82,6 +82,7 @@ public class NotEnoughtAcrobaticsPopup : Panel
                 scriptableLocal.RestLifeTimerAcrobatics = 0;
                 scriptableLocal.DateOfExitAcrobatics = System.DateTime.Now.ToString();
             }
+            scriptableUser.Currencies.Golds -= scriptableLocal.AcrobaticsLingotesPrice;
             scriptableUser.Save();
             Close();
         }

@@ -27,10 +27,9 @@ public class PanelRate : Panel
         }
         for (int i = 0; i < starImageList.Count; i++)
         {
-            starImageList[i].color = Color.white;
-            // The break comes after lighting, so stars are counted from zero: starCount 2 lights
-            // three stars. A negative or too large value lights them all.
+            // starCount 2 lights two stars. A negative or too large value lights them all.
             if (i == starCount) { break; }
+            starImageList[i].color = Color.white;
         }
     }
 

@@ -118,6 +118,26 @@ public class MXA_Rider : ScriptableObject
 	public MXA_RiderAttributes _riderAttributes;
 }
 [System.Serializable]
+[CreateAssetMenu(menuName = "MXA_Moto/Bike")]
+public class MXA_Bike : ScriptableObject
+{
+	public string _name;
+	public int _softCost;
+	public int _hardCost;
+	public Sprite _potrait;
+	public Material _material;
+	public GameObject _prefab;
+	public MXA_BikeAttributes _bikeAttributes;
+	/// <summary>
+	/// Upgrade prices indexed by the part's current level; brake upgrades read weightPrices and
+	/// handling upgrades steerPrices.
+	/// </summary>
+	public List<MXA_BikeAttributesPrices> speedPrices = new List<MXA_BikeAttributesPrices>();
+	public List<MXA_BikeAttributesPrices> accelerationPrices = new List<MXA_BikeAttributesPrices>();
+	public List<MXA_BikeAttributesPrices> weightPrices = new List<MXA_BikeAttributesPrices>();
+	public List<MXA_BikeAttributesPrices> steerPrices = new List<MXA_BikeAttributesPrices>();
+}
+[System.Serializable]
 public class MXA_RiderObj
 {
 	public bool inProperty;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -24,5 +25,29 @@ public class WorldData
     /// </summary>
     [SerializeField, JsonProperty]
     private StageData freestyleData = new StageData ("WORLD_4");
+
+    /// <summary>
+    /// Names of the chosen world and stage, matched against worldName and _name in ScriptableLocal.
+    /// </summary>
+    [SerializeField, JsonProperty]
+    private string selectedWorld;
+
+    [SerializeField, JsonProperty]
+    private string selectedStage;
+
+    /// <summary>
+    /// Unlocked stages per world.
+    /// </summary>
+    [SerializeField, JsonProperty]
+    private List<StageData> myworlds = new List<StageData>();
+
+    [JsonIgnore]
+    public string SelectedWorld { get { return selectedWorld; } set { selectedWorld = value; } }
+
+    [JsonIgnore]
+    public string SelectedStage { get { return selectedStage; } set { selectedStage = value; } }
+
+    [JsonIgnore]
+    public List<StageData> Myworlds { get { return myworlds; } }
 
 }

@@ -6,7 +6,7 @@ namespace AldaRix.Editor
 	/// Serializable class with no fields or behaviour of its own.
 	/// </summary>
 	[System.Serializable]
-	public class EditorReorderableList
+	public class EditorReorderableList<T>
 	{
 	}
 }

@@ -1,0 +1,6 @@
+public enum GameMode
+{
+    ACROBATIC,
+    RACE,
+    TOURNAMENT
+}

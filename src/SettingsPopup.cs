@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares no members; all behaviour comes from Popup.
+/// </summary>
+public class SettingsPopup : Popup
+{
+}

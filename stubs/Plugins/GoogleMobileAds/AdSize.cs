@@ -1,0 +1,8 @@
+// Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): a plain ad service, no network.
+namespace GoogleMobileAds.Api
+{
+    public class AdSize
+    {
+        public static readonly AdSize SmartBanner = new AdSize();
+    }
+}
