@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using AldaRix;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -75,15 +74,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>A field's value, private ones too, as the Inspector sees it.</summary>
-    protected static object Get(object target, string field)
-    {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var info = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (info != null) return info.GetValue(target);
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
+    protected static object Get(object target, string field) => Scenes.Field(target.GetType(), field).GetValue(target);
 
     /// <summary>A value in the PlayerPrefs file on disk (e.g. the profile JSON under DATA).</summary>
     protected string OnDisk(string key)
