@@ -10,12 +10,13 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
         Host.EchoLogs = false;
         Scenes.Register();
-        Host.LoadScene("Preloader");
-        for (int i = 0; i < 500 && Object.FindObjectOfType<MainScreen>() == null; i++) Host.Frame();
+        string scene = args.Length > 0 ? args[0] : "Preloader";
+        Host.LoadScene(scene);
+        for (int i = 0; i < 500 && scene == "Preloader" && Object.FindObjectOfType<MainScreen>() == null; i++) Host.Frame();
         Console.Write(Commands.Report());
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -22,6 +23,7 @@ public class EndPanelTests : GameTest
         var lines = Run("touch Helmet1", "wait 1", "touch Finish");
         Assert.Contains("EndScore: 50\n", lines);
         Assert.Matches(@"\nTime: 0:01:\d\d\n", lines);
+        Assert.Contains(Regex.Match(lines, @"\nTime: .+\n").Value, Run("wait 1")); // the clock holds after the finish
         Assert.Equal((false, true), (Shown("buttonRetry"), Shown("buttonNext")));
         Assert.Equal("Desert 2", User.WorldData.SelectedStage);
         Run("click Next", "wait 1.5");
