@@ -40,6 +40,13 @@ public class AcrobaticStageSelectionScreen : Panel
         startTimer = false;
     }
 
+    /// <summary>
+    /// Frame ticks have counted the time up to now, so the catch-up on the next enable starts here.
+    /// </summary>
+    void OnDisable () {
+        scriptableLocal.DateOfExitAcrobatics = System.DateTime.Now.ToString();
+    }
+
     void OnDestroy() {
         scriptableLocal.DateOfExitAcrobatics = System.DateTime.Now.ToString();
         scriptableUser.Save();
@@ -176,8 +183,8 @@ public class AcrobaticStageSelectionScreen : Panel
             scriptableLocal.DateOfExitAcrobatics = System.DateTime.Now.ToString();
             return false;
         }
-        // Otherwise the whole elapsed time is fed as one tick; TimeCount adds at most one attempt
-        // per call, so any surplus beyond that one is dropped.
+        // Otherwise the whole elapsed time is fed as one tick; TimeCount grants an attempt for each
+        // interval it covers.
         TimeCount((float)System.DateTime.Now.Subtract(dateOfExit).TotalSeconds);
         return true;
     }
@@ -187,12 +194,12 @@ public class AcrobaticStageSelectionScreen : Panel
         if (scriptableLocal.RestLifeTimerAcrobatics <= 0) ResetTimer();
         scriptableLocal.RestLifeTimerAcrobatics -= tick;
         // The threshold is 1 second, not 0, so an attempt is granted when a second or less
-        // remains.
-        if (scriptableLocal.RestLifeTimerAcrobatics <= 1 && scriptableUser.Currencies.Acrobatics < scriptableLocal.CapOfAcrobatics)
+        // remains; the time past it counts toward the next attempt.
+        while (scriptableLocal.RestLifeTimerAcrobatics <= 1 && scriptableUser.Currencies.Acrobatics < scriptableLocal.CapOfAcrobatics)
         {
             scriptableUser.Currencies.Acrobatics = scriptableUser.Currencies.Acrobatics + 1;
             scriptableUser.Save();
-            ResetTimer();
+            scriptableLocal.RestLifeTimerAcrobatics += scriptableLocal.TotalTimeForRestLife - 1;
         }
     }
     private void ResetTimer()
@@ -222,18 +229,17 @@ public class AcrobaticStageSelectionScreen : Panel
         // Throws on a null world if no entry is named freeStyleId, since the result is used
         // without a check.
         WorldStages acrobaticAcrobaticsData = scriptableLocal.Worlds.FirstOrDefault(w => w.worldName == freeStyleId);
-        int itemIndex = 0;
         bool first = true;
         scriptableUser.WorldData.SelectedWorld = acrobaticAcrobaticsData.worldName;
         foreach (var stage in acrobaticAcrobaticsData.stages)
         {
             WorldDisplayAcrobatic worldDisplay = Instantiate(worldDisplayPrefab, worldDisplayHolder);
+            int itemIndex = 0;
             if (stage._unlocked)
             {
                 itemIndex += stage._bestStarsScore;
             }
-            // itemIndex carries over between stages and is divided by 5 on every pass, so each
-            // value depends on all earlier unlocked stages, not only this one.
+            // Every 5 points of the stage's best score light one star.
             itemIndex = itemIndex / 5;
             worldDisplay.Title = stage._name;
             worldDisplay.SetUp(false, true , itemIndex, stage._preview, stage._name);

@@ -21,9 +21,10 @@ public class AdsManager : MonoBehaviour
 
     /// <summary>
     /// Handlers are detached before Destroy so the released banner no longer calls back into this
-    /// component. Relies on OnEnable having created bannerView.
+    /// component. Runs on every disable and before destroy, so each enable's banner is released;
+    /// relies on OnEnable having created bannerView.
     /// </summary>
-    public void OnDestroy()
+    public void OnDisable()
     {
         bannerView.OnAdLoaded -= HandleOnAdLoaded;
         bannerView.OnAdFailedToLoad -= HandleOnAdFailedToLoad;

@@ -43,12 +43,12 @@ public class BuyBikePopup : Panel
 
         caption.text = _caption;
 
-        // FirstOrDefault leaves bike null when no name matches. The buy handlers then return
-        // without closing.
+        // FirstOrDefault leaves bike null when no name matches; no costs are shown then, and the
+        // buy handlers return without closing.
         bike = scriptableLocal.Bikes.FirstOrDefault(b => b._name == bikeIndexToBuy);
 
-        softCost.text = bike._softCost.ToString();
-        hardCost.text = bike._hardCost.ToString();
+        softCost.text = bike?._softCost.ToString();
+        hardCost.text = bike?._hardCost.ToString();
     }
 
     /// <summary>

@@ -40,11 +40,12 @@ public class BuyRiderPopup : Panel
 
         caption.text = _caption;
 
-        // Null when no rider has that name. The buy handlers then return without closing.
+        // Null when no rider has that name; no costs are shown then, and the buy handlers return
+        // without closing.
         rider = scriptableLocal.Riders.FirstOrDefault(b => b._name == riderIndexToBuy);
 
-        softCost.text = rider._softCost.ToString();
-        hardCost.text = rider._hardCost.ToString();
+        softCost.text = rider?._softCost.ToString();
+        hardCost.text = rider?._hardCost.ToString();
     }
 
     public void OnClickBuyHard()

@@ -9,8 +9,8 @@ public class CheckPointTrigger : MonoBehaviour {
 
     private void OnTriggerEnter(Collider other)
     {
-        // The collider must have a parent, because the bike component is looked up on that parent.
-        Motorcycle_Controller bike = other.transform.parent.GetComponent<Motorcycle_Controller>();
+        // The bike component is looked up on the collider's parent; a collider without one is no bike.
+        Motorcycle_Controller bike = other.transform.parent?.GetComponent<Motorcycle_Controller>();
         if (bike && canTrigger)
         {
             bike.lastCheckPoint = transform;

@@ -13,7 +13,7 @@ public class EndTrigger : MonoBehaviour {
 
     private void OnTriggerEnter(Collider other)
     {
-        Motorcycle_Controller bike = other.transform.parent.GetComponent<Motorcycle_Controller>();
+        Motorcycle_Controller bike = other.transform.parent?.GetComponent<Motorcycle_Controller>();
         if (bike && canTrigger)
         {
             // The static event runs before Win and OnEnd, so CompleteLevel's unlock and save

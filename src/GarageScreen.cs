@@ -259,24 +259,25 @@ public class GarageScreen : BaseScreen
         // 1; example: level 9 gives 0.9 and 1.0.
         upgradesPanel.speedBar.value = 0.1f * speedLevels;
         upgradesPanel.speedBarAdd.value = Mathf.Clamp(upgradesPanel.speedBar.value + 0.1f, 0, 1);
-        // Price lists are indexed by current level, so each needs an entry per level to be bought.
-        upgradesPanel.speedSoftCost.text = index.speedPrices.ElementAtOrDefault(speedLevels)._softCost.ToString();
-        upgradesPanel.speedHardCost.text = index.speedPrices.ElementAtOrDefault(speedLevels)._hardCost.ToString();
+        // Price lists are indexed by current level; past the last entry (a maxed part) no price
+        // is shown.
+        upgradesPanel.speedSoftCost.text = index.speedPrices.ElementAtOrDefault(speedLevels)?._softCost.ToString();
+        upgradesPanel.speedHardCost.text = index.speedPrices.ElementAtOrDefault(speedLevels)?._hardCost.ToString();
 
         upgradesPanel.accelerationBar.value = 0.1f * accelerationLevels;
         upgradesPanel.accelerationAdd.value = Mathf.Clamp(upgradesPanel.accelerationBar.value + 0.1f, 0, 1);
-        upgradesPanel.accelerationSoftCost.text = index.accelerationPrices.ElementAtOrDefault(accelerationLevels)._softCost.ToString();
-        upgradesPanel.accelerationHardCost.text = index.accelerationPrices.ElementAtOrDefault(accelerationLevels)._hardCost.ToString();
+        upgradesPanel.accelerationSoftCost.text = index.accelerationPrices.ElementAtOrDefault(accelerationLevels)?._softCost.ToString();
+        upgradesPanel.accelerationHardCost.text = index.accelerationPrices.ElementAtOrDefault(accelerationLevels)?._hardCost.ToString();
 
         upgradesPanel.weightBar.value = 0.1f * brakeLevels;
         upgradesPanel.weightAdd.value = Mathf.Clamp(upgradesPanel.weightBar.value + 0.1f, 0, 1);
-        upgradesPanel.weightSoftCost.text = index.weightPrices.ElementAtOrDefault(brakeLevels)._softCost.ToString();
-        upgradesPanel.weightHardCost.text = index.weightPrices.ElementAtOrDefault(brakeLevels)._hardCost.ToString();
+        upgradesPanel.weightSoftCost.text = index.weightPrices.ElementAtOrDefault(brakeLevels)?._softCost.ToString();
+        upgradesPanel.weightHardCost.text = index.weightPrices.ElementAtOrDefault(brakeLevels)?._hardCost.ToString();
 
         upgradesPanel.steerBar.value = 0.1f * handlinglevels;
         upgradesPanel.steerAdd.value = Mathf.Clamp(upgradesPanel.steerBar.value + 0.1f, 0, 1);
-        upgradesPanel.steerSoftCost.text = index.steerPrices.ElementAtOrDefault(handlinglevels)._softCost.ToString();
-        upgradesPanel.steerHardCost.text = index.steerPrices.ElementAtOrDefault(handlinglevels)._hardCost.ToString();
+        upgradesPanel.steerSoftCost.text = index.steerPrices.ElementAtOrDefault(handlinglevels)?._softCost.ToString();
+        upgradesPanel.steerHardCost.text = index.steerPrices.ElementAtOrDefault(handlinglevels)?._hardCost.ToString();
 
     }
     public void OnBuyBikeClick()

@@ -15,7 +15,7 @@ public class HelmetTrigger : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        Motorcycle_Controller bike = other.transform.parent.GetComponent<Motorcycle_Controller>();
+        Motorcycle_Controller bike = other.transform.parent?.GetComponent<Motorcycle_Controller>();
         if (bike && canTrigger)
         {
             // The latch is set before Destroy because Destroy is deferred to the end of the frame.

@@ -89,7 +89,8 @@ public class MXA_GamePlaySetUp : Singleton<MXA_GamePlaySetUp>
                 int worldIndex = scriptableLocal.Worlds.IndexOf(currentWorld);
                 WorldStages nextwi = scriptableLocal.Worlds.ElementAtOrDefault(worldIndex + 1);
 
-                if (nextwi != null)
+                // A world unlocked by an earlier completion is not added again.
+                if (nextwi != null && scriptableUser.WorldData.Myworlds.FirstOrDefault(w => w.WorldId == nextwi.worldName) == null)
                 {
                     scriptableUser.WorldData.Myworlds.Add(new StageData(nextwi.worldName));
                     StageData nextStageData = scriptableUser.WorldData.Myworlds.FirstOrDefault(w => w.WorldId == nextwi.worldName);

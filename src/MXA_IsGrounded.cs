@@ -3,13 +3,15 @@ using UnityEngine;
 public class MXA_IsGrounded : MonoBehaviour {
 
     public bool isGrounded;
+    private int groundContacts;
 
     void OnCollisionEnter(Collision col)
     {
-        // This is one flag for collisions: leaving any Ground object clears it even while touching
-        // another.
+        // Ground contacts are counted, so leaving one Ground object keeps the flag while another
+        // is still touched.
         if (col.transform.tag == "Ground")
         {
+            groundContacts++;
             isGrounded = true;
         }
     }
@@ -18,7 +20,8 @@ public class MXA_IsGrounded : MonoBehaviour {
     {
         if (col.transform.tag == "Ground")
         {
-            isGrounded = false;
+            groundContacts--;
+            isGrounded = groundContacts > 0;
         }
     }
 }

@@ -260,10 +260,15 @@ public class Motorcycle_Controller : MonoBehaviour
 
     void CheckDead()
     {
-        // Every third crash shows the interstitial and restarts the count.
+        // Every third crash shows the interstitial, when one has loaded, and restarts the count.
         if (deadCount >= 3)
         {
-            interstitial.Show();
+            if (interstitial.IsLoaded())
+            {
+                interstitial.Show();
+                // A shown interstitial is used up, so the next one is requested.
+                RequestInterstitial();
+            }
             deadCount = 0;
         }
     }
@@ -367,10 +372,21 @@ public class Motorcycle_Controller : MonoBehaviour
         ManageSound();
         ManageFlips();
 
-        Tricks();
         // Crash counting and the ad check run last, after this step's crash detection has updated
         // deadCount.
         CheckDead();
+    }
+
+    /// <summary>
+    /// Key-down events last one rendered frame, which may have no physics step, so tricks are read
+    /// here rather than in FixedUpdate.
+    /// </summary>
+    private void Update()
+    {
+        if (canMove && !checkifwin)
+        {
+            Tricks();
+        }
     }
 
     /// <summary>
@@ -479,8 +495,8 @@ public class Motorcycle_Controller : MonoBehaviour
         Ray landingRay = new Ray(body.transform.position, -Vector3.up);
 
         RaycastHit hit;
-        // The fourth argument is a layer mask, but it is passed the layer index from NameToLayer.
-        if (Physics.Raycast(landingRay, out hit, Mathf.Infinity, LayerMask.NameToLayer("Ground")))
+        // The fourth argument is a layer mask, so the Ground layer's index is turned into its bit.
+        if (Physics.Raycast(landingRay, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer("Ground")))
         {
             return hit.distance;
         }

@@ -45,8 +45,7 @@ public class ScreenManager : Singleton<ScreenManager>
     [SerializeField] private float screenChangeDelay = .5f;
 
     /// <summary>
-    /// -1 means no screen yet; ShowPreviousScreen before a second switch would pass -1 and index
-    /// the list out of range.
+    /// -1 means no screen yet; ShowPreviousScreen does nothing until a second switch has set it.
     /// </summary>
     private int currentScreenIndex = -1;
     private int previousScreenIndex = -1;
@@ -113,7 +112,6 @@ public class ScreenManager : Singleton<ScreenManager>
     {
         if (screenIndex < 0 || screenIndex >= screens.Count)
         {
-            // Range is checked here but not on the ShowPreviousScreen path.
             throw new ArgumentOutOfRangeException("screenIndex");
         }
 
@@ -156,21 +154,23 @@ public class ScreenManager : Singleton<ScreenManager>
 
     public void ShowScreenInstantly<T>() where T : BaseScreen
     {
-        // The flag stays set if the request is dropped or the type is unmatched, making the next
-        // normal switch instant.
+        // A started switch reads the flag before its first yield, so it is cleared afterwards in
+        // case the request was dropped or the type unmatched.
         instantChangeActive = true;
         ShowScreen<T>();
+        instantChangeActive = false;
     }
 
     public void ShowScreenInstantly(Type type)
     {
         instantChangeActive = true;
         ShowScreen(type);
+        instantChangeActive = false;
     }
 
     public void ShowPreviousScreen()
     {
-        if (!transitioning)
+        if (!transitioning && previousScreenIndex >= 0)
         {
             StartCoroutine(StartSwitchingToScreen(previousScreenIndex));
         }

@@ -95,6 +95,11 @@ public class UpperBarDecoration : BaseDecoration
             {
                 startTimer = true;
             }
+            else
+            {
+                // Full energy owes no time, so the exit time follows now until energy is spent.
+                scriptableLocal.DateOfExit = DateTime.Now.ToString();
+            }
         }
         if (startTimer) TimeCount(Time.deltaTime);
 
@@ -155,8 +160,8 @@ public class UpperBarDecoration : BaseDecoration
             scriptableUser.Save();
             return false;
         }
-        // Otherwise the whole absence goes into one tick; this grants at most one energy, however
-        // much time it spans.
+        // Otherwise the whole absence goes into one tick, which grants an energy for each period
+        // it spans.
         TimeCount((float)secondsAfterCloseGame);
         return true;
     }
@@ -172,11 +177,11 @@ public class UpperBarDecoration : BaseDecoration
         scriptableLocal.RestLifeTimer -= tick;
 
         // The threshold is 1 s, not 0, so the display never sits on 00:00 before the energy is
-        // granted.
-        if (scriptableLocal.RestLifeTimer <= 1f && scriptableUser.Currencies.Energies < scriptableLocal.CapOfEnergies)
+        // granted; the time past it counts toward the next energy.
+        while (scriptableLocal.RestLifeTimer <= 1f && scriptableUser.Currencies.Energies < scriptableLocal.CapOfEnergies)
         {
             scriptableUser.Currencies.Energies++;
-            ResetTimer();
+            scriptableLocal.RestLifeTimer += TotalTimeForRestLife - 1f;
             scriptableUser.Save();
         }
     }

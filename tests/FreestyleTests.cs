@@ -13,9 +13,10 @@ public class FreestyleTests : GameTest
     public void Job11_FreestyleListsStagesWithStars_ClickSelects_PlaySlotsByState_SpendsAcrobatics()
     {
         StartGame();
+        Local.Worlds.Single(w => w.worldName == "Free Style").stages[0]._bestStarsScore = 25;
         Assert.Contains("StageName: Free Style 1\nStageName: Free Style 2\nStageName: Free Style 3\n", Run("click Freestyle"));
         var stars = All<WorldDisplayAcrobatic>().Select(d => ((List<Image>)Get(d, "starImageList")).Count(i => i.color == Color.white));
-        Assert.Equal(new[] { 1, 2, 3 }, stars);
+        Assert.Equal(new[] { 3, 2, 3 }, stars); // each stage's own score
         Assert.Equal(("Free Style", "Free Style 1"), (User.WorldData.SelectedWorld, User.WorldData.SelectedStage));
         Run("click Free Style 2");
         Assert.Equal("Free Style 2", User.WorldData.SelectedStage);
@@ -56,7 +57,7 @@ public class FreestyleTests : GameTest
     }
 
     [Fact]
-    public void AcrobaticsRefill_FullAfterLongAbsence_OneForShorterAbsence_TicksAndGrants_ShowsFull()
+    public void AcrobaticsRefill_FullAfterLongAbsence_EachIntervalOfAShorterOne_NotAgainOnReEnable_TicksAndGrants()
     {
         StartGame();
         Run("click Freestyle");
@@ -64,11 +65,16 @@ public class FreestyleTests : GameTest
         Local.DateOfExitAcrobatics = DateTime.Now.AddSeconds(-700).ToString(); // more than 2 x 300 s
         Assert.Contains("Acrobatics: Full\n", Run("wait 0.1"));
         Assert.Equal(3, User.Currencies.Acrobatics);
-        User.Currencies.Acrobatics = 1;
-        Local.DateOfExitAcrobatics = DateTime.Now.AddSeconds(-500).ToString();
+        User.Currencies.Acrobatics = 0;
+        Local.DateOfExitAcrobatics = DateTime.Now.AddSeconds(-700).ToString();
         Run("wait 0.1");
-        Assert.Equal(2, User.Currencies.Acrobatics); // one attempt however long the absence
-        Assert.Contains("Acrobatics: 04:58\n", Run("wait 1"));
+        Assert.Equal(2, User.Currencies.Acrobatics); // two intervals, the rest counts on
+        Assert.Contains("Acrobatics: 03:1", Run("wait 1"));
+        var panel = Find<AcrobaticStageSelectionScreen>().gameObject;
+        panel.SetActive(false);
+        panel.SetActive(true);
+        Run("wait 0.1");
+        Assert.Equal(2, User.Currencies.Acrobatics); // the ticked time is not credited again
         Local.RestLifeTimerAcrobatics = 1.5f;
         Assert.Contains("Acrobatics: Full\n", Run("wait 0.6"));
         Assert.Contains("\"acrobatics\":3", OnDisk("DATA"));

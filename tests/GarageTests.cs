@@ -29,6 +29,9 @@ public class GarageTests : GameTest
         Assert.Contains("\"selectedBike\":\"Viper 450\"", OnDisk("DATA"));
         LanguageManager.ActiveLanguage = SystemLanguage.Spanish;
         Assert.Contains("SelectLabel: SELECCIONADA", Texts());
+        Local.Bikes[0].speedPrices.RemoveAt(9); // a price for each level that can be bought
+        User.CustomizeData.MyBikes[0].SpeedLevel = 9;
+        Assert.Contains("SpeedLevel: LV.10\n", Run("click Next")); // maxed: no price
         Clean();
     }
 

@@ -36,6 +36,7 @@ public class MenuTests : GameTest
         StartGame();
         var changes = new List<string>();
         Screens.OnScreenChange += s => changes.Add(s.GetType().Name);
+        Screens.ShowPreviousScreen(); // none yet: nothing happens
         var background = (Image)Get(Screens, "secondaryBackgroundImage");
         Run("wait 1.1");
         Assert.Equal(("Menu Background", 1f), (background.sprite.name, background.color.a));
@@ -79,22 +80,28 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void EnergyRefill_FullAfterLongAbsence_OneForShorterAbsence_TicksAndGrants_ShowsFull()
+    public void EnergyRefill_NothingOwedWhileFull_FullAfterLongAbsence_EachPeriodOfAShorterOne_TicksAndGrants()
     {
         StartGame();
+        Local.DateOfExit = DateTime.Now.AddSeconds(-1900).ToString(); // an old exit, energy full
+        Run("wait 0.1");
         User.Currencies.Energies = 4;
-        Local.DateOfExit = DateTime.Now.AddSeconds(-1900).ToString(); // more than 6 x 300 s
+        Run("wait 0.1");
+        Assert.Equal(4, User.Currencies.Energies); // spent now: nothing is owed yet
+        Host.SendToAll("OnApplicationPause", true);
+        Local.DateOfExit = DateTime.Now.AddSeconds(-1900).ToString(); // more than 6 x 300 s away
+        Host.SendToAll("OnApplicationPause", false);
         Assert.Contains("EnergyTimer:    Full", Run("wait 0.1"));
         Assert.Equal(10, User.Currencies.Energies);
         User.Currencies.Energies = 4;
         Local.DateOfExit = DateTime.Now.AddSeconds(-1000).ToString();
         Run("wait 0.1");
-        Assert.Equal(5, User.Currencies.Energies); // one energy however long the absence
-        Assert.Contains("EnergyTimer: 04:58", Run("wait 1"));
+        Assert.Equal(7, User.Currencies.Energies); // three periods, the rest counts on
+        Assert.InRange(Local.RestLifeTimer, 195.5f, 197f);
         Local.RestLifeTimer = 1.5f;
         Run("wait 0.6");
-        Assert.Equal((6, 300f), (User.Currencies.Energies, MathF.Round(Local.RestLifeTimer)));
-        Assert.Contains("\"energies\":6", OnDisk("DATA"));
+        Assert.Equal((8, 300f), (User.Currencies.Energies, MathF.Round(Local.RestLifeTimer)));
+        Assert.Contains("\"energies\":8", OnDisk("DATA"));
         Clean();
     }
 

@@ -39,7 +39,7 @@ public class RidingTests : GameTest
         Assert.Contains("TrickName: FRONTFLIP\n", Run("axis Horizontal 1", "wait 2"));
         Assert.Equal(100, TextScore.Instance.Score);
         Run("axis Horizontal 0");
-        for (int crash = 1; crash <= 3; crash++)
+        for (int crash = 1; crash <= 6; crash++)
         {
             bike.body.transform.position = new Vector3(20, 9, 0);
             Run("contact BodyTrigger on", "wait 2.9");
@@ -47,7 +47,7 @@ public class RidingTests : GameTest
             Run("wait 0.2");
             Assert.Equal(new Vector3(0, 5, 0), bike.body.transform.position); // 4 above the last checkpoint
         }
-        Assert.Equal(1, Count("[Log] [Ads] interstitial shown"));
+        Assert.Equal(2, Count("[Log] [Ads] interstitial shown")); // one a third crash
         bike.body.transform.position = new Vector3(30, 9, 0);
         Run("key R");
         Assert.Equal(new Vector3(0, 5, 0), bike.body.transform.position);
@@ -94,7 +94,14 @@ public class RidingTests : GameTest
         Assert.DoesNotContain("TrickName: NAC-NAC\n", Run("key Y")); // no meter
         Run("touch Helmet1", "contact RearWheel on", "key Y");
         Assert.Equal(200, SliderTrick.Instance.CurrentTrick); // not on the ground
+        var road = Host.Objects.First(go => go.CompareTag("Ground")).transform;
+        bike.rearWheel.SendMessage("OnCollisionEnter", new Collision(road));
         Run("contact RearWheel off", "key Y");
+        Assert.Equal(200, SliderTrick.Instance.CurrentTrick); // still on the road
+        bike.rearWheel.SendMessage("OnCollisionExit", new Collision(road));
+        Time.fixedDeltaTime = 0.1f; // the key's frame has no physics step
+        Run("key Y");
+        Time.fixedDeltaTime = 0.02f;
         Assert.Equal(0, SliderTrick.Instance.CurrentTrick);
         Assert.Equal(50, TextScore.Instance.Score); // paid only on landing
         Assert.Contains("ScorePopup: +500\n", Run("wait 1.1", "contact RearWheel on"));
