@@ -55,33 +55,33 @@ public class GarageScreen : BaseScreen
 
     void ShowBikes(string bike) { ShowBike(bike); }
 
-    public void OnHelmButtonClick(string index)
+    public void OnHelmButtonClick(string riderId)
     {
         // Helm buttons are named after the rider, so Find by name locates them; a visible lock
         // icon means the rider is not owned and the buy popup opens instead.
-        if (helmsContainer.Find(index).GetComponent<HelmSelectionPrefab>().lockedIcon.gameObject.activeSelf)
+        if (helmsContainer.Find(riderId).GetComponent<HelmSelectionPrefab>().lockedIcon.gameObject.activeSelf)
         {
             panelbuyrider.OpenPopup();
-            panelbuyrider.popup.GetComponent<BuyRiderPopup>().SetUp(index);
+            panelbuyrider.popup.GetComponent<BuyRiderPopup>().SetUp(riderId);
         }
         else
         {
-            SetSelectedRider(index);
+            SetSelectedRider(riderId);
         }
     }
-    public void SetSelectedRider(string index)
+    public void SetSelectedRider(string riderId)
     {
         for (int i = 0; i < helmsContainer.childCount; i++)
         {
             helmsContainer.GetChild(i).GetComponent<HelmSelectionPrefab>().colorFill.color = Color.white;
         }
         // Throws if no helm child has this name; the saved selection must match a rider name.
-        helmsContainer.Find(index).GetComponent<HelmSelectionPrefab>().colorFill.color = Color.green;
+        helmsContainer.Find(riderId).GetComponent<HelmSelectionPrefab>().colorFill.color = Color.green;
 
-        MXA_Rider rider = scriptableLocal.Riders.FirstOrDefault(r => r._name == index);
+        MXA_Rider rider = scriptableLocal.Riders.FirstOrDefault(r => r._name == riderId);
         if (rider != null)
         {
-            scriptableUser.CustomizeData.SelectedRider = index;
+            scriptableUser.CustomizeData.SelectedRider = riderId;
             riderPreview.GetComponent<SkinnedMeshRenderer>().sharedMaterial = rider._material;
             // Rider names must hold a space: the part before it is the first name, the part after
             // it the surname, and any text beyond a second space is not shown.
@@ -128,14 +128,14 @@ public class GarageScreen : BaseScreen
         ShowBike(scriptableLocal.Bikes.ElementAtOrDefault(show)._name);
     }
 
-    public void ShowBike(string index)
+    public void ShowBike(string bikeId)
     {
         if (currentBike != null)
         {
             // Only one bike model exists under bikeHolder at a time.
             Destroy(currentBike);
         }
-        MXA_Bike bike = scriptableLocal.Bikes.FirstOrDefault(b => b._name == index);
+        MXA_Bike bike = scriptableLocal.Bikes.FirstOrDefault(b => b._name == bikeId);
         if (bike != null)
         {
             currentBike = Instantiate(bike._prefab, bikeHolder.transform);
@@ -162,20 +162,20 @@ public class GarageScreen : BaseScreen
         scriptableUser.CustomizeData.SelectedBike = scriptableLocal.Bikes.ElementAtOrDefault(currentBikeIndex)._name;
         scriptableUser.Save();
     }
-    public void SetBikeStats(MXA_Bike index)
+    public void SetBikeStats(MXA_Bike bike)
     {
         bool isLocked = false;
-        bikeName.text = index._name;
-        bikestats.bikePotrait.sprite = index._potrait;
-        bikestats.bikeSoftCost.text = index._softCost.ToString();
-        bikestats.bikeHardCost.text = index._hardCost.ToString();
+        bikeName.text = bike._name;
+        bikestats.bikePotrait.sprite = bike._potrait;
+        bikestats.bikeSoftCost.text = bike._softCost.ToString();
+        bikestats.bikeHardCost.text = bike._hardCost.ToString();
 
         LocalizedText txt1 = bikestats.actionText1.GetComponent<LocalizedText>();
         LocalizedText txt2 = bikestats.actionText2.GetComponent<LocalizedText>();
 
         // Three states: selected (disabled button), owned (select button), or not owned (unlock
         // box and no upgrades).
-        if (scriptableUser.CustomizeData.SelectedBike == index._name)
+        if (scriptableUser.CustomizeData.SelectedBike == bike._name)
         {
             bikestats.actionBox1.gameObject.SetActive(true);
             bikestats.actionBox2.gameObject.SetActive(false);
@@ -187,7 +187,7 @@ public class GarageScreen : BaseScreen
 
 
         }
-        else if (scriptableUser.CustomizeData.MyBikes.FirstOrDefault(b => b.BikeId == index._name) != null)
+        else if (scriptableUser.CustomizeData.MyBikes.FirstOrDefault(b => b.BikeId == bike._name) != null)
         {
             bikestats.actionBox1.gameObject.SetActive(true);
             bikestats.actionBox2.gameObject.SetActive(false);
@@ -204,18 +204,18 @@ public class GarageScreen : BaseScreen
             isLocked = true;
         }
 
-        bikestats.accelerationBar.value = index._bikeAttributes.acceleration;
-        bikestats.speedBar.value = index._bikeAttributes.speed;
-        bikestats.weightBar.value = index._bikeAttributes.weight;
-        bikestats.steerBar.value = index._bikeAttributes.steer;
+        bikestats.accelerationBar.value = bike._bikeAttributes.acceleration;
+        bikestats.speedBar.value = bike._bikeAttributes.speed;
+        bikestats.weightBar.value = bike._bikeAttributes.weight;
+        bikestats.steerBar.value = bike._bikeAttributes.steer;
 
-        var bike = scriptableUser.CustomizeData.MyBikes.FirstOrDefault(b => b.BikeId == index._name);
-        if (bike != null)
+        var bikeData = scriptableUser.CustomizeData.MyBikes.FirstOrDefault(b => b.BikeId == bike._name);
+        if (bikeData != null)
         {
-            accelerationLevels = bike.AccelerationLevel;
-            speedLevels = bike.SpeedLevel;
-            brakeLevels = bike.BrakeLevel;
-            handlinglevels = bike.HandlingLevel;
+            accelerationLevels = bikeData.AccelerationLevel;
+            speedLevels = bikeData.SpeedLevel;
+            brakeLevels = bikeData.BrakeLevel;
+            handlinglevels = bikeData.HandlingLevel;
         }
         else
         {
@@ -261,23 +261,23 @@ public class GarageScreen : BaseScreen
         upgradesPanel.speedBarAdd.value = Mathf.Clamp(upgradesPanel.speedBar.value + 0.1f, 0, 1);
         // Price lists are indexed by current level; past the last entry (a maxed part) no price
         // is shown.
-        upgradesPanel.speedSoftCost.text = index.speedPrices.ElementAtOrDefault(speedLevels)?._softCost.ToString();
-        upgradesPanel.speedHardCost.text = index.speedPrices.ElementAtOrDefault(speedLevels)?._hardCost.ToString();
+        upgradesPanel.speedSoftCost.text = bike.speedPrices.ElementAtOrDefault(speedLevels)?._softCost.ToString();
+        upgradesPanel.speedHardCost.text = bike.speedPrices.ElementAtOrDefault(speedLevels)?._hardCost.ToString();
 
         upgradesPanel.accelerationBar.value = 0.1f * accelerationLevels;
         upgradesPanel.accelerationAdd.value = Mathf.Clamp(upgradesPanel.accelerationBar.value + 0.1f, 0, 1);
-        upgradesPanel.accelerationSoftCost.text = index.accelerationPrices.ElementAtOrDefault(accelerationLevels)?._softCost.ToString();
-        upgradesPanel.accelerationHardCost.text = index.accelerationPrices.ElementAtOrDefault(accelerationLevels)?._hardCost.ToString();
+        upgradesPanel.accelerationSoftCost.text = bike.accelerationPrices.ElementAtOrDefault(accelerationLevels)?._softCost.ToString();
+        upgradesPanel.accelerationHardCost.text = bike.accelerationPrices.ElementAtOrDefault(accelerationLevels)?._hardCost.ToString();
 
         upgradesPanel.weightBar.value = 0.1f * brakeLevels;
         upgradesPanel.weightAdd.value = Mathf.Clamp(upgradesPanel.weightBar.value + 0.1f, 0, 1);
-        upgradesPanel.weightSoftCost.text = index.weightPrices.ElementAtOrDefault(brakeLevels)?._softCost.ToString();
-        upgradesPanel.weightHardCost.text = index.weightPrices.ElementAtOrDefault(brakeLevels)?._hardCost.ToString();
+        upgradesPanel.weightSoftCost.text = bike.weightPrices.ElementAtOrDefault(brakeLevels)?._softCost.ToString();
+        upgradesPanel.weightHardCost.text = bike.weightPrices.ElementAtOrDefault(brakeLevels)?._hardCost.ToString();
 
         upgradesPanel.steerBar.value = 0.1f * handlinglevels;
         upgradesPanel.steerAdd.value = Mathf.Clamp(upgradesPanel.steerBar.value + 0.1f, 0, 1);
-        upgradesPanel.steerSoftCost.text = index.steerPrices.ElementAtOrDefault(handlinglevels)?._softCost.ToString();
-        upgradesPanel.steerHardCost.text = index.steerPrices.ElementAtOrDefault(handlinglevels)?._hardCost.ToString();
+        upgradesPanel.steerSoftCost.text = bike.steerPrices.ElementAtOrDefault(handlinglevels)?._softCost.ToString();
+        upgradesPanel.steerHardCost.text = bike.steerPrices.ElementAtOrDefault(handlinglevels)?._hardCost.ToString();
 
     }
     public void OnBuyBikeClick()

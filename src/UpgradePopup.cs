@@ -20,7 +20,7 @@ public class UpgradePopup : Panel
     public ScriptableUser scriptableUser;
 
     private BikeParts part;
-    private string bikeIndexToUpgrade;
+    private string bikeIdToUpgrade;
     private MXA_BikeAttributesPrices price;
 
     public TextMeshProUGUI title;
@@ -35,14 +35,14 @@ public class UpgradePopup : Panel
     /// <summary>
     /// The price lists are indexed by the current level, as the garage shows them.
     /// </summary>
-    public void SetUp(BikeParts part, string bikeIndexToUpgrade, int level)
+    public void SetUp(BikeParts part, string bikeIdToUpgrade, int level)
     {
         this.part = part;
-        this.bikeIndexToUpgrade = bikeIndexToUpgrade;
+        this.bikeIdToUpgrade = bikeIdToUpgrade;
 
-        caption.text = bikeIndexToUpgrade;
+        caption.text = bikeIdToUpgrade;
 
-        MXA_Bike bike = scriptableLocal.Bikes.FirstOrDefault(b => b._name == bikeIndexToUpgrade);
+        MXA_Bike bike = scriptableLocal.Bikes.FirstOrDefault(b => b._name == bikeIdToUpgrade);
         price = Prices(bike).ElementAtOrDefault(level);
 
         softCost.text = price._softCost.ToString();
@@ -56,7 +56,7 @@ public class UpgradePopup : Panel
             LevelUp();
             scriptableUser.Currencies.Golds -= price._hardCost;
             scriptableUser.Save();
-            onUpgradeSuccess(bikeIndexToUpgrade);
+            onUpgradeSuccess(bikeIdToUpgrade);
         }
         else
         {
@@ -72,7 +72,7 @@ public class UpgradePopup : Panel
             LevelUp();
             scriptableUser.Currencies.Coins -= price._softCost;
             scriptableUser.Save();
-            onUpgradeSuccess(bikeIndexToUpgrade);
+            onUpgradeSuccess(bikeIdToUpgrade);
         }
         else
         {
@@ -101,7 +101,7 @@ public class UpgradePopup : Panel
 
     private void LevelUp()
     {
-        BikeData bike = scriptableUser.CustomizeData.MyBikes.FirstOrDefault(b => b.BikeId == bikeIndexToUpgrade);
+        BikeData bike = scriptableUser.CustomizeData.MyBikes.FirstOrDefault(b => b.BikeId == bikeIdToUpgrade);
         switch (part)
         {
             case BikeParts.speed:
