@@ -12,7 +12,7 @@ public class BuyBikePopup : Panel
     public ScriptableLocal scriptableLocal;
     public ScriptableUser scriptableUser;
 
-    private string bikeIndexToBuy;
+    private string bikeIdToBuy;
 
     public TextMeshProUGUI title;
     public TextMeshProUGUI caption;
@@ -32,20 +32,16 @@ public class BuyBikePopup : Panel
     }
 
     /// <summary>
-    /// The argument is matched against _name, not an index, and is shown raw as the caption.
+    /// The id is matched against _name and shown raw as the caption.
     /// </summary>
-    public void SetUp(string bikeIndexToBuy)
+    public void SetUp(string bikeIdToBuy)
     {
-        this.bikeIndexToBuy = bikeIndexToBuy;
-        string _caption =
-            bikeIndexToBuy;
-            
-
-        caption.text = _caption;
+        this.bikeIdToBuy = bikeIdToBuy;
+        caption.text = bikeIdToBuy;
 
         // FirstOrDefault leaves bike null when no name matches; no costs are shown then, and the
         // buy handlers return without closing.
-        bike = scriptableLocal.Bikes.FirstOrDefault(b => b._name == bikeIndexToBuy);
+        bike = scriptableLocal.Bikes.FirstOrDefault(b => b._name == bikeIdToBuy);
 
         softCost.text = bike?._softCost.ToString();
         hardCost.text = bike?._hardCost.ToString();
@@ -62,7 +58,7 @@ public class BuyBikePopup : Panel
             {
                 // Ownership and the garage view are updated before the cost is deducted. Save runs
                 // after both.
-                scriptableUser.CustomizeData.MyBikes.Add(new BikeData(bikeIndexToBuy));
+                scriptableUser.CustomizeData.MyBikes.Add(new BikeData(bikeIdToBuy));
 
                 if (GarageScreen.me != null)
                 {
@@ -91,7 +87,7 @@ public class BuyBikePopup : Panel
         {
             if (scriptableUser.Currencies.Coins >= bike._softCost)
             {
-                scriptableUser.CustomizeData.MyBikes.Add(new BikeData(bikeIndexToBuy));
+                scriptableUser.CustomizeData.MyBikes.Add(new BikeData(bikeIdToBuy));
 
                 if (GarageScreen.me != null)
                 {

@@ -22,17 +22,10 @@ public class BuyEnergyPopup : Popup
     public void SetUp(int quantity, int softC, int hardC)
     {
         this.quantity = quantity; this.softC = softC; this.hardC = hardC;
-        string _title = 
-            "Buy" + quantity + "X of energy";
-        string _title2 = 
-            "Comprar"+quantity+"X energía";
-        string _caption =
-            string.Empty;
-
         // Only the saved code "es" picks the Spanish title, and any other value gets English.
         // These strings bypass LanguageManager.
-        title.text = OWDataStorage.Instance.SavedData.language == "es" ? _title2 : _title;
-        caption.text = _caption;
+        title.text = OWDataStorage.Instance.SavedData.language == "es" ? "Comprar" + quantity + "X energía" : "Buy" + quantity + "X of energy";
+        caption.text = string.Empty;
 
         softCost.text = softC.ToString();
         hardCost.text = hardC.ToString();

@@ -17,7 +17,7 @@ public class BuyRiderPopup : Panel
     public TextMeshProUGUI softCost;
     public TextMeshProUGUI hardCost;
 
-    string riderIndexToBuy;
+    string riderIdToBuy;
 
     [SerializeField]
     MXA_Rider rider;
@@ -31,18 +31,14 @@ public class BuyRiderPopup : Panel
         ScreenManager.Instance.ShowPreviousScreen();
     }
 
-    public void SetUp( string riderIndexToBuy)
+    public void SetUp( string riderIdToBuy)
     {
-        this.riderIndexToBuy  = riderIndexToBuy;
-        string _caption = 
-            riderIndexToBuy;
-            
-
-        caption.text = _caption;
+        this.riderIdToBuy  = riderIdToBuy;
+        caption.text = riderIdToBuy;
 
         // Null when no rider has that name; no costs are shown then, and the buy handlers return
         // without closing.
-        rider = scriptableLocal.Riders.FirstOrDefault(b => b._name == riderIndexToBuy);
+        rider = scriptableLocal.Riders.FirstOrDefault(b => b._name == riderIdToBuy);
 
         softCost.text = rider?._softCost.ToString();
         hardCost.text = rider?._hardCost.ToString();
@@ -56,13 +52,13 @@ public class BuyRiderPopup : Panel
             {
                 // Ownership is recorded and the helm unlocked before the cost is deducted. Save
                 // runs after both.
-                scriptableUser.CustomizeData.MyRiders.Add(new RiderData(riderIndexToBuy));
+                scriptableUser.CustomizeData.MyRiders.Add(new RiderData(riderIdToBuy));
 
                 if (GarageScreen.me != null)
                 {                  
                     // Transform.Find looks up a child by name, so the helm entry must be named
                     // exactly like the rider.
-                    GarageScreen.me.helmsContainer.Find(riderIndexToBuy).GetComponent<HelmSelectionPrefab>().lockedIcon.gameObject.SetActive(false);
+                    GarageScreen.me.helmsContainer.Find(riderIdToBuy).GetComponent<HelmSelectionPrefab>().lockedIcon.gameObject.SetActive(false);
                 }
                 scriptableUser.Currencies.Golds -= rider._hardCost;
                 scriptableUser.Save();
@@ -86,11 +82,11 @@ public class BuyRiderPopup : Panel
         {
             if (scriptableUser.Currencies.Coins >= rider._softCost)
             {
-                scriptableUser.CustomizeData.MyRiders.Add(new RiderData(riderIndexToBuy));
+                scriptableUser.CustomizeData.MyRiders.Add(new RiderData(riderIdToBuy));
 
                 if (GarageScreen.me != null)
                 {
-                    GarageScreen.me.helmsContainer.Find(riderIndexToBuy).GetComponent<HelmSelectionPrefab>().lockedIcon.gameObject.SetActive(false);
+                    GarageScreen.me.helmsContainer.Find(riderIdToBuy).GetComponent<HelmSelectionPrefab>().lockedIcon.gameObject.SetActive(false);
                 }
                 scriptableUser.Currencies.Coins -= rider._softCost;
                 scriptableUser.Save();
