@@ -96,7 +96,7 @@ public class AcrobaticStageSelectionScreen : Panel
                     int seconds = Mathf.FloorToInt(scriptableLocal.RestLifeTimerAcrobatics - hours * 3600 - minutes * 60);
                     energyTimer.enabled = true;
 
-                    energyTimer.text = string.Empty + String.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
+                    energyTimer.text = String.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
                 }
                 else
                 {
@@ -104,7 +104,7 @@ public class AcrobaticStageSelectionScreen : Panel
                     int seconds = Mathf.FloorToInt(scriptableLocal.RestLifeTimerAcrobatics - minutes * 60);
                     energyTimer.enabled = true;
 
-                    energyTimer.text = string.Empty + String.Format("{0:00}:{1:00}", minutes, seconds);
+                    energyTimer.text = String.Format("{0:00}:{1:00}", minutes, seconds);
                 }
                 // Listener slots 0 to 3 are the persistent calls set up on the button in the
                 // Inspector, so their order there must match these indices; while refilling only

@@ -44,13 +44,13 @@ public sealed class GameManager : Singleton<GameManager>
             return (T)Instance.managerMap[typeof(T)];
 
         // If was not found on the dictionary, we search it in the container
-        var monob = Instance.GetComponentInChildren<T>() as MonoBehaviour;
+        var monob = Instance.GetComponentInChildren<T>();
 
         // If was found in the scene, we add to dictionary
         if(monob != null)
         {
             Instance.managerMap.Add(typeof(T), monob);
-            return (T)monob;
+            return monob;
         }
         
         return null;

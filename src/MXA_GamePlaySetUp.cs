@@ -208,7 +208,7 @@ public class MXA_GamePlaySetUp : Singleton<MXA_GamePlaySetUp>
     {
         MeshRenderer[] bikeMesh = bikeConfig._prefab.GetComponentsInChildren<MeshRenderer>(true);
         MeshRenderer[] myBikeMesh = motorbike.GetComponentsInChildren<MeshRenderer>(true);
-        SkinnedMeshRenderer rider = motorbike.GetComponent<Motorcycle_Controller>().rider;
+        SkinnedMeshRenderer rider = motorbike.rider;
 
         foreach (MeshRenderer C_Child in myBikeMesh)
         {
@@ -236,8 +236,7 @@ public class MXA_GamePlaySetUp : Singleton<MXA_GamePlaySetUp>
         {
             // Straight-line distance, not distance along the track. Start (0, 0, 0) and finish
             // (300, 0, 400) give 500.
-            float distance = Vector3.Distance(stage.startHolder.transform.position, stage.finishStage.transform.position);
-            return distance; 
+            return Vector3.Distance(stage.startHolder.transform.position, stage.finishStage.transform.position);
         }
     }
 
@@ -245,8 +244,7 @@ public class MXA_GamePlaySetUp : Singleton<MXA_GamePlaySetUp>
     {
         get
         {
-            float distance = Vector3.Distance(motorbike.body.transform.position, stage.finishStage.transform.position);
-            return distance;
+            return Vector3.Distance(motorbike.body.transform.position, stage.finishStage.transform.position);
         }
     }
 

@@ -148,8 +148,8 @@ public class Motorcycle_Controller : MonoBehaviour
 
         // Caps wheel spin at speed times speedport. Because speedport is 1 here, the cap is 60
         // with the default speed.
-        rearWheel.GetComponent<Rigidbody>().maxAngularVelocity = speed * speedport;
-        frontWheel.GetComponent<Rigidbody>().maxAngularVelocity = speed * speedport;
+        rearWheel.maxAngularVelocity = speed * speedport;
+        frontWheel.maxAngularVelocity = speed * speedport;
         // The camera needs a SmoothFollow component, and the camera follows the body rather than
         // the wheels.
         Camera.main.GetComponent<SmoothFollow>().target = body.transform;

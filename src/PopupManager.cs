@@ -85,8 +85,7 @@ public class PopupManager : Singleton<PopupManager>
                     popup.transform.SetParent(childCanvas.transform, false);
 
                     OnPopupOpen(popup);
-                    var component = popup.GetComponent<T>();
-                    return component;
+                    return popup.GetComponent<T>();
                 }
             }
         }

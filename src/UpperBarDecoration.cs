@@ -117,7 +117,7 @@ public class UpperBarDecoration : BaseDecoration
                     int sec = Mathf.FloorToInt((scriptableLocal.RestLifeTimer - (hr * 60 * 60) - (min * 60)));
 
                     energyTimer.enabled = true;
-                    energyTimer.text = string.Empty + string.Format("{0:00}:{1:00}:{2:00}", hr, min, sec);
+                    energyTimer.text = string.Format("{0:00}:{1:00}:{2:00}", hr, min, sec);
                 }
                 else
                 {
@@ -125,7 +125,7 @@ public class UpperBarDecoration : BaseDecoration
                     int sec = Mathf.FloorToInt((scriptableLocal.RestLifeTimer - min * 60));
 
                     energyTimer.enabled = true;
-                    energyTimer.text = string.Empty + string.Format("{0:00}:{1:00}", min, sec);
+                    energyTimer.text = string.Format("{0:00}:{1:00}", min, sec);
                 }
             }
             else
