@@ -228,21 +228,21 @@ public class AcrobaticStageSelectionScreen : Panel
     {
         // Throws on a null world if no entry is named freeStyleId, since the result is used
         // without a check.
-        WorldStages acrobaticAcrobaticsData = scriptableLocal.Worlds.FirstOrDefault(w => w.worldName == freeStyleId);
+        WorldStages freeStyleWorld = scriptableLocal.Worlds.FirstOrDefault(w => w.worldName == freeStyleId);
         bool first = true;
-        scriptableUser.WorldData.SelectedWorld = acrobaticAcrobaticsData.worldName;
-        foreach (var stage in acrobaticAcrobaticsData.stages)
+        scriptableUser.WorldData.SelectedWorld = freeStyleWorld.worldName;
+        foreach (var stage in freeStyleWorld.stages)
         {
             WorldDisplayAcrobatic worldDisplay = Instantiate(worldDisplayPrefab, worldDisplayHolder);
-            int itemIndex = 0;
+            int stars = 0;
             if (stage._unlocked)
             {
-                itemIndex += stage._bestStarsScore;
+                stars += stage._bestStarsScore;
             }
             // Every 5 points of the stage's best score light one star.
-            itemIndex = itemIndex / 5;
+            stars = stars / 5;
             worldDisplay.Title = stage._name;
-            worldDisplay.SetUp(false, true , itemIndex, stage._preview, stage._name);
+            worldDisplay.SetUp(false, true , stars, stage._preview, stage._name);
             // The first stage becomes the selected one by default.
             if (first) scriptableUser.WorldData.SelectedStage = stage._name;
             first = false;

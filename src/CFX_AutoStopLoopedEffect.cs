@@ -14,7 +14,7 @@ public class CFX_AutoStopLoopedEffect : MonoBehaviour
 	/// <summary>
 	// Counts down until time to stop
 	/// </summary>
-	private float d;
+	private float timeLeft;
 
 	/// <summary>
 	// When the script is enabled, startup the clock
@@ -22,7 +22,7 @@ public class CFX_AutoStopLoopedEffect : MonoBehaviour
 	void OnEnable()
 	{
 		//The time remaining before the effect is stopped
-		d = effectDuration;
+		timeLeft = effectDuration;
 	}
 
 	/// <summary>
@@ -30,12 +30,12 @@ public class CFX_AutoStopLoopedEffect : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		// Once d reaches zero or below it is no longer updated. Re-enabling the component restarts
-		// the countdown.
-		if( d > 0 )
+		// Once timeLeft reaches zero or below it is no longer updated. Re-enabling the component
+		// restarts the countdown.
+		if( timeLeft > 0 )
 		{
-			d -= Time.deltaTime;
-			if( d <= 0 )
+			timeLeft -= Time.deltaTime;
+			if( timeLeft <= 0 )
 			{
 				//Stop emitting new particles
 				GetComponent<ParticleSystem>().Stop( true );

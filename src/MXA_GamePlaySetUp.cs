@@ -87,15 +87,15 @@ public class MXA_GamePlaySetUp : Singleton<MXA_GamePlaySetUp>
             else
             {
                 int worldIndex = scriptableLocal.Worlds.IndexOf(currentWorld);
-                WorldStages nextwi = scriptableLocal.Worlds.ElementAtOrDefault(worldIndex + 1);
+                WorldStages nextWorld = scriptableLocal.Worlds.ElementAtOrDefault(worldIndex + 1);
 
                 // A world unlocked by an earlier completion is not added again.
-                if (nextwi != null && scriptableUser.WorldData.Myworlds.FirstOrDefault(w => w.WorldId == nextwi.worldName) == null)
+                if (nextWorld != null && scriptableUser.WorldData.Myworlds.FirstOrDefault(w => w.WorldId == nextWorld.worldName) == null)
                 {
-                    scriptableUser.WorldData.Myworlds.Add(new StageData(nextwi.worldName));
-                    StageData nextStageData = scriptableUser.WorldData.Myworlds.FirstOrDefault(w => w.WorldId == nextwi.worldName);
+                    scriptableUser.WorldData.Myworlds.Add(new StageData(nextWorld.worldName));
+                    StageData nextStageData = scriptableUser.WorldData.Myworlds.FirstOrDefault(w => w.WorldId == nextWorld.worldName);
                     // The next world must hold at least one stage, or this line throws.
-                    nextStageData.Stages.Add(nextwi.stages.ElementAtOrDefault(0)._name);
+                    nextStageData.Stages.Add(nextWorld.stages.ElementAtOrDefault(0)._name);
                 }
             }
 
@@ -210,16 +210,16 @@ public class MXA_GamePlaySetUp : Singleton<MXA_GamePlaySetUp>
         MeshRenderer[] myBikeMesh = motorbike.GetComponentsInChildren<MeshRenderer>(true);
         SkinnedMeshRenderer rider = motorbike.rider;
 
-        foreach (MeshRenderer C_Child in myBikeMesh)
+        foreach (MeshRenderer myPart in myBikeMesh)
         {
-            Debug.Log("name 1 = " + C_Child.name);
-            foreach (MeshRenderer O_Child in bikeMesh)
+            Debug.Log("name 1 = " + myPart.name);
+            foreach (MeshRenderer bikePart in bikeMesh)
             {
-                Debug.Log("name 3 = " + O_Child.name);
-                if (C_Child.name == O_Child.name)
+                Debug.Log("name 3 = " + bikePart.name);
+                if (myPart.name == bikePart.name)
                 {
-                    C_Child.GetComponent<MeshFilter>().sharedMesh = O_Child.GetComponent<MeshFilter>().sharedMesh;
-                    C_Child.sharedMaterial = bikeConfig._material;
+                    myPart.GetComponent<MeshFilter>().sharedMesh = bikePart.GetComponent<MeshFilter>().sharedMesh;
+                    myPart.sharedMaterial = bikeConfig._material;
                     break;
 
                 }

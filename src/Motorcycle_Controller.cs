@@ -43,7 +43,7 @@ public class Motorcycle_Controller : MonoBehaviour
     /// Either 1 or -1. It multiplies wheel torque and the wheel angular-velocity cap, so -1 drives
     /// the rear wheel backwards.
     /// </summary>
-    private int speedport = 1;
+    private int direction = 1;
     private bool canMove = true;
     AudioSource audioSource;
     private float pitch = 0;
@@ -146,10 +146,10 @@ public class Motorcycle_Controller : MonoBehaviour
 
         audioSource = body.GetComponent<AudioSource>();
 
-        // Caps wheel spin at speed times speedport. Because speedport is 1 here, the cap is 60
+        // Caps wheel spin at speed times direction. Because direction is 1 here, the cap is 60
         // with the default speed.
-        rearWheel.maxAngularVelocity = speed * speedport;
-        frontWheel.maxAngularVelocity = speed * speedport;
+        rearWheel.maxAngularVelocity = speed * direction;
+        frontWheel.maxAngularVelocity = speed * direction;
         // The camera needs a SmoothFollow component, and the camera follows the body rather than
         // the wheels.
         Camera.main.GetComponent<SmoothFollow>().target = body.transform;
@@ -189,7 +189,7 @@ public class Motorcycle_Controller : MonoBehaviour
 
         if (CF2Input.GetAxisRaw("Vertical") > 0 || CF2Input.GetKey(KeyCode.Joystick1Button2))
         {
-            speedport = 1;
+            direction = 1;
             accelerate = true;
         }
         else
@@ -199,7 +199,7 @@ public class Motorcycle_Controller : MonoBehaviour
         //reverse movement
         if (CF2Input.GetAxisRaw("Vertical") < 0 || CF2Input.GetKey(KeyCode.Joystick1Button1))
         {
-            speedport = -1;
+            direction = -1;
             accelerate = true;
         }
         else
@@ -298,7 +298,7 @@ public class Motorcycle_Controller : MonoBehaviour
         {
             // The squared wheel spin is scaled to the frame time and offset by 1. The result is
             // held between 0.5 and 1.8.
-            pitch = rearWheel.angularVelocity.sqrMagnitude / (speed * speedport);
+            pitch = rearWheel.angularVelocity.sqrMagnitude / (speed * direction);
             pitch *= Time.deltaTime * 2;
             pitch = Mathf.Clamp(pitch + 1, .5f, 1.8f);
         }
@@ -609,9 +609,9 @@ public class Motorcycle_Controller : MonoBehaviour
         if (accelerate)
         {
             rearWheel.freezeRotation = false;
-            // The impulse is negative on z so that, with speedport 1, the rear wheel is driven
+            // The impulse is negative on z so that, with direction 1, the rear wheel is driven
             // forward. The impulse scales with the frame time.
-            rearWheel.AddTorque(new Vector3(0, 0, -speed * speedport * Time.deltaTime), ForceMode.Impulse);
+            rearWheel.AddTorque(new Vector3(0, 0, -speed * direction * Time.deltaTime), ForceMode.Impulse);
             //if the vehicle is grounded and the engine is on: emit dust. 
             if (backWheelGroundDetection.isGrounded == true)
             {

@@ -44,7 +44,7 @@ public class NotEnoughtAcrobaticsPopup : Panel
     #region RewardBasedVideoAds
     private void RequestRewardBasedVideo()
     {
-        string appId = "YOUR_AD_UNIT_ID";
+        string adUnitId = "YOUR_AD_UNIT_ID";
         // Get singleton reward based video ad reference.
         this.rewardBasedVideo = RewardBasedVideoAd.Instance;
 
@@ -52,7 +52,7 @@ public class NotEnoughtAcrobaticsPopup : Panel
         AdRequest request = new AdRequest.Builder().Build();
 
         // Load the rewarded video ad with the request.
-        this.rewardBasedVideo.LoadAd(request, appId);
+        this.rewardBasedVideo.LoadAd(request, adUnitId);
     }
     #endregion
 

@@ -52,7 +52,7 @@ public class PanelEndGame : Panel
                 textTimes.gameObject.SetActive(false);
                 break;
             case GameMode.RACE:
-                CheckRacecore();
+                CheckRaceScore();
                 textTimer.gameObject.SetActive(false);
                 textTimes.gameObject.SetActive(false);
                 buttonNext.gameObject.SetActive(false);
@@ -121,9 +121,9 @@ public class PanelEndGame : Panel
 
         // Moves the saved selection forward before Next is pressed. A stage name not in the list
         // gives index -1, so the first stage is picked. A stage at index 2 of 5 moves to index 3.
-        WorldStages worlds = scriptableLocal.Worlds.FirstOrDefault(w => w.worldName == scriptableUser.WorldData.SelectedWorld);
-        int index = worlds.stages.IndexOf(worlds.stages.FirstOrDefault(s => s._name == scriptableUser.WorldData.SelectedStage));
-        MXA_Stage next = worlds.stages.ElementAtOrDefault(index+1);
+        WorldStages currentWorld = scriptableLocal.Worlds.FirstOrDefault(w => w.worldName == scriptableUser.WorldData.SelectedWorld);
+        int index = currentWorld.stages.IndexOf(currentWorld.stages.FirstOrDefault(s => s._name == scriptableUser.WorldData.SelectedStage));
+        MXA_Stage next = currentWorld.stages.ElementAtOrDefault(index+1);
 
         if (next != null)
         {
@@ -135,7 +135,7 @@ public class PanelEndGame : Panel
             buttonNext.gameObject.SetActive(false);
             // At the world's last stage, go to the next world's first stage and pay the world
             // bonus. After the last world, raise OnCompleteAllLevels.
-            int worldIndex = scriptableLocal.Worlds.IndexOf(worlds);
+            int worldIndex = scriptableLocal.Worlds.IndexOf(currentWorld);
             WorldStages nextWorld = scriptableLocal.Worlds.ElementAtOrDefault(worldIndex + 1);
             if (nextWorld != null)
             {
@@ -166,7 +166,7 @@ public class PanelEndGame : Panel
         scriptableUser.Save();
     }
 
-    private void CheckRacecore()
+    private void CheckRaceScore()
     {
         // Race pays half the tournament gold and coins, plus the score. For example, 100
         // tournament coins and a score of 40 give 90.

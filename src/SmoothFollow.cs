@@ -22,7 +22,7 @@ public class SmoothFollow : MonoBehaviour {
 	private Vector3 targetHeight;
 	private Vector3 currentHeight;
 
-	Vector3 k = new Vector3(0, 5, -2.5f);
+	Vector3 heightOffset = new Vector3(0, 5, -2.5f);
 
 	void LateUpdate () {
 		if (!target) return;
@@ -42,19 +42,19 @@ public class SmoothFollow : MonoBehaviour {
 		// The Lerp parameter is clamped to the range 0 to 1. A slope of 0.5 or less gives no
 		// offset, and a slope of 1.5 gives the full SlopeOffsetPos.
 		targetSlope = Vector3.Lerp(Vector3.zero, SlopeOffsetPos, f_Slope - 0.5f);
-		// A height of 1 to 5 is remapped to 0 to 1 for the amount of k. For example, a height of 3
-		// gives half of k, which is (0, 2.5, -1.25).
-		targetHeight = Vector3.Lerp(Vector3.zero, k,RemapTo(f_Height,1,5,1,2) - 1);
+		// A height of 1 to 5 is remapped to 0 to 1 for the amount of heightOffset. For example, a
+		// height of 3 gives half of heightOffset, which is (0, 2.5, -1.25).
+		targetHeight = Vector3.Lerp(Vector3.zero, heightOffset,RemapTo(f_Height,1,5,1,2) - 1);
 
 		currentSlope = Vector3.Lerp(currentSlope, targetSlope, 0.1f);
 		currentHeight = Vector3.Lerp(currentHeight, targetHeight, 0.1f);
 
 		
-		float slopeadd = target.position.x + positionOffset.x + currentSlope.x;
-		float heightadd = target.position.y + positionOffset.y + currentSlope.y + currentHeight.y;
-		float contrdcameradd = target.position.z + positionOffset.z + currentSlope.z + currentHeight.z;
+		float x = target.position.x + positionOffset.x + currentSlope.x;
+		float y = target.position.y + positionOffset.y + currentSlope.y + currentHeight.y;
+		float z = target.position.z + positionOffset.z + currentSlope.z + currentHeight.z;
 
-		transform.position = new Vector3(slopeadd, heightadd, contrdcameradd);
+		transform.position = new Vector3(x, y, z);
 		transform.LookAt(cameraPointer);
 	}
 
