@@ -17,7 +17,7 @@ public class EndPanelTests : GameTest
     }
 
     [Fact]
-    public void Job17_EndPanelShowsScoreAndTime_NextSpendsEnergyToNextStage_WithoutEnergyToMenu()
+    public void EndPanelShowsScoreAndTime_NextSpendsEnergyToNextStage_WithoutEnergyToMenu()
     {
         ToGameplay();
         var lines = Run("touch Helmet1", "wait 1", "touch Finish");

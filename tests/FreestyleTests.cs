@@ -10,7 +10,7 @@ using Xunit;
 public class FreestyleTests : GameTest
 {
     [Fact]
-    public void Job11_FreestyleListsStagesWithStars_ClickSelects_PlaySlotsByState_SpendsAcrobatics()
+    public void FreestyleListsStagesWithStars_ClickSelects_PlaySlotsByState_SpendsAcrobatics()
     {
         StartGame();
         Local.Worlds.Single(w => w.worldName == "Free Style").stages[0]._bestStarsScore = 25;
@@ -35,7 +35,7 @@ public class FreestyleTests : GameTest
     }
 
     [Fact]
-    public void Job12_NoAcrobaticsOpensRefill_RewardedVideoRefills_UnityAdsWhenNoGoogleVideo()
+    public void NoAcrobaticsOpensRefill_RewardedVideoRefills_UnityAdsWhenNoGoogleVideo()
     {
         StartGame();
         Run("click Freestyle");

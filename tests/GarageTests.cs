@@ -9,7 +9,7 @@ public class GarageTests : GameTest
     static GarageScreen Garage => GarageScreen.me;
 
     [Fact]
-    public void Job03_GarageShowsBikeStatsLevelsPrices_BoxStates_NextWraps_SelectSaves()
+    public void GarageShowsBikeStatsLevelsPrices_BoxStates_NextWraps_SelectSaves()
     {
         StartGame();
         User.CustomizeData.MyBikes.Add(new BikeData("Viper 450") { SpeedLevel = 2 });
@@ -36,7 +36,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void Job04_HelmetPerRider_LockedOpensBuyRider_OwnedSelectsWithNames()
+    public void HelmetPerRider_LockedOpensBuyRider_OwnedSelectsWithNames()
     {
         StartGame();
         ToGarage();
@@ -56,7 +56,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void Job05_BuyBikeWithCoins_OwnedPaidSelectedSaved()
+    public void BuyBikeWithCoins_OwnedPaidSelectedSaved()
     {
         StartGame();
         ToGarage();
@@ -71,7 +71,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void Job06_BuyRiderWithGolds_OwnedPaidSaved_HelmetUnlocks()
+    public void BuyRiderWithGolds_OwnedPaidSaved_HelmetUnlocks()
     {
         StartGame();
         User.Currencies.Golds = 40;
@@ -85,7 +85,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void Job07_UpgradeShowsNextPrice_BoughtLevelsUpPaysSavesRedraws()
+    public void UpgradeShowsNextPrice_BoughtLevelsUpPaysSavesRedraws()
     {
         StartGame();
         ToGarage();

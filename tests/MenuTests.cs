@@ -9,7 +9,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void Job01_PreloaderLoadsProfileThenMenu_LoadingSceneAndTransitionSwitchScenes()
+    public void PreloaderLoadsProfileThenMenu_LoadingSceneAndTransitionSwitchScenes()
     {
         StartGame();
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
@@ -31,7 +31,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job02_ScreensOpenByButtonTypeIndexPreviousAndInstantly_WithDecorationAndBackground()
+    public void ScreensOpenByButtonTypeIndexPreviousAndInstantly_WithDecorationAndBackground()
     {
         StartGame();
         var changes = new List<string>();
@@ -58,7 +58,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job08_UpperBarShowsWallet_SavesExitTime_OpensSettingsAndShop()
+    public void UpperBarShowsWallet_SavesExitTime_OpensSettingsAndShop()
     {
         StartGame();
         User.Currencies.Energies = 4;
@@ -106,7 +106,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job18_OptionsSwitchLanguage_RateOpensStore_OpenerOpensAndCloses()
+    public void OptionsSwitchLanguage_RateOpensStore_OpenerOpensAndCloses()
     {
         StartGame();
         Run("click Options");

@@ -47,7 +47,7 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
-    public void Job19_LanguageTestButtonsSwitchTexts_ArgumentsKeptOnChange_KeysAndLookups()
+    public void LanguageTestButtonsSwitchTexts_ArgumentsKeptOnChange_KeysAndLookups()
     {
         Host.LoadScene("LanguageTest");
         Assert.Contains("HelloText: Hello!", Texts());
@@ -83,7 +83,7 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
-    public void Job20_AdsManagerRequestsBannerAndVideoOnEnable_DetachesOnDestroy()
+    public void AdsManagerRequestsBannerAndVideoOnEnable_DetachesOnDestroy()
     {
         RewardBasedVideoAd.Instance.Show(); // uses up whatever an earlier run loaded
         Assert.False(RewardBasedVideoAd.Instance.IsLoaded());
@@ -102,7 +102,7 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
-    public void Job21_AssetsLoadFromResourcesAndBundles_CacheBundle_IsBundleCached()
+    public void AssetsLoadFromResourcesAndBundles_CacheBundle_IsBundleCached()
     {
         StartGame();
         var assets = Assets();
@@ -143,7 +143,7 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
-    public void Job22_GameManagerGetsManagers_Screenshot_AspectAndOrientationEvents_Exit()
+    public void GameManagerGetsManagers_Screenshot_AspectAndOrientationEvents_Exit()
     {
         StartGame();
         Assert.Same(Find<DynamicAssetManager>(), GameManager.Get<DynamicAssetManager>());
@@ -168,7 +168,7 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
-    public void Job23_ProfileSavesLoadsAndResets()
+    public void ProfileSavesLoadsAndResets()
     {
         StartGame();
         User.Currencies.Golds = 99;

@@ -7,7 +7,7 @@ public class RidingTests : GameTest
     static int Count(string log) => Host.LogLines.Count(l => l == log);
 
     [Fact]
-    public void Job13_GameplayBuildsSelectedStageBikeRider_TagsGround_TournamentFinishUnlocksAndShowsAd()
+    public void GameplayBuildsSelectedStageBikeRider_TagsGround_TournamentFinishUnlocksAndShowsAd()
     {
         StartGame();
         User.CustomizeData.SelectedBike = "Viper 450";
@@ -29,7 +29,7 @@ public class RidingTests : GameTest
     }
 
     [Fact]
-    public void Job14_InputDrivesAndLeans_FlipsScore_CrashRespawnsAtCheckpoint_RResets_ThirdCrashShowsAd()
+    public void InputDrivesAndLeans_FlipsScore_CrashRespawnsAtCheckpoint_RResets_ThirdCrashShowsAd()
     {
         var bike = ToGameplay();
         Run("axis Vertical 1", "wait 0.2");
@@ -55,7 +55,7 @@ public class RidingTests : GameTest
     }
 
     [Fact]
-    public void Job15_CheckpointSetsRespawnAndResetsTimer_HelmetScoresOnce_FinishWinsAndHoldsStill()
+    public void CheckpointSetsRespawnAndResetsTimer_HelmetScoresOnce_FinishWinsAndHoldsStill()
     {
         var bike = ToGameplay();
         Run("touch CheckPoint1");
@@ -73,7 +73,7 @@ public class RidingTests : GameTest
     }
 
     [Fact]
-    public void Job16_CameraFollowsBody_CrashEffectStopsItself()
+    public void CameraFollowsBody_CrashEffectStopsItself()
     {
         var bike = ToGameplay();
         var camera = Camera.main.GetComponent<SmoothFollow>();

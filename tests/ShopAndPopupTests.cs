@@ -5,7 +5,7 @@ using Xunit;
 public class ShopAndPopupTests : GameTest
 {
     [Fact]
-    public void Job09_ShopShowsStoredWallet_BuyEnergySoftAndHard_SpanishTitle_Refreshes()
+    public void ShopShowsStoredWallet_BuyEnergySoftAndHard_SpanishTitle_Refreshes()
     {
         PlayerPrefs.SetString("OW_DATA", "{\"language\":\"es\",\"hardCurrency\":7,\"softCurrency\":600,\"energy\":1}");
         StartGame();
@@ -22,7 +22,7 @@ public class ShopAndPopupTests : GameTest
     }
 
     [Fact]
-    public void Job10_PopupsByIndexTypeGeneric_Texts_Responses_Events_DestroyedOnClose()
+    public void PopupsByIndexTypeGeneric_Texts_Responses_Events_DestroyedOnClose()
     {
         StartGame();
         var popups = PopupManager.Instance;
