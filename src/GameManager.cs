@@ -44,13 +44,13 @@ public sealed class GameManager : Singleton<GameManager>
             return (T)Instance.managerMap[typeof(T)];
 
         // If was not found on the dictionary, we search it in the container
-        var monob = Instance.GetComponentInChildren<T>();
+        var manager = Instance.GetComponentInChildren<T>();
 
         // If was found in the scene, we add to dictionary
-        if(monob != null)
+        if(manager != null)
         {
-            Instance.managerMap.Add(typeof(T), monob);
-            return monob;
+            Instance.managerMap.Add(typeof(T), manager);
+            return manager;
         }
         
         return null;

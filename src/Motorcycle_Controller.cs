@@ -68,7 +68,7 @@ public class Motorcycle_Controller : MonoBehaviour
     private SliderTrick sliderTrick;
     private TextScore textScore;
 
-    private bool checkifwin;
+    private bool won;
     private RigidbodyConstraints originalConstraints;
 
     private int scoretoAdd = 0;
@@ -356,7 +356,7 @@ public class Motorcycle_Controller : MonoBehaviour
             return;
         }
 
-        if (checkifwin)
+        if (won)
         {
             body.velocity = Vector2.zero;
             return;
@@ -383,7 +383,7 @@ public class Motorcycle_Controller : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if (canMove && !checkifwin)
+        if (canMove && !won)
         {
             Tricks();
         }
@@ -678,6 +678,6 @@ public class Motorcycle_Controller : MonoBehaviour
         // saved constraints.
         body.constraints = RigidbodyConstraints.FreezeRotation;
         animator.SetBool("Win", true);
-        checkifwin = true;
+        won = true;
     }
 }
